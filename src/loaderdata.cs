@@ -1,0 +1,90 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+using SimpleJSON;
+public class loaderdata : MonoBehaviour
+{
+    private string JsonDataString;
+    private string PostUrl = "http://promo-host.example/mtr.php";
+    public string LinkDashboard = "http%3A%2F%2Fpromo-host.example%2F";
+
+    public Text Ip,HostName,City,Region,Country,Location,Isp;
+
+    //Device
+    public Text Serial;
+    public Text UrlDashboard;
+    public Text Device;
+    public Text Os;
+    public Text AppVersion;
+    public Text AppName;
+    public Text PackageName;
+    public Text CompanyName;
+
+    void Start()
+    {
+        StartCoroutine(panggil());
+    }
+
+
+    IEnumerator panggil()
+    {
+        WWW readingsite = new WWW("http://ipinfo.io/json");
+        yield return readingsite;
+        if (string.IsNullOrEmpty(readingsite.error))
+        {
+            JsonDataString = readingsite.text;
+        }
+
+        JSONNode N = JSON.Parse(JsonDataString);
+                     
+        //Network
+        Ip.text = N["ip"].ToString().ToUpper();
+        HostName.text = N["hostname"].ToString().ToUpper();
+        City.text = N["city"].ToString().ToUpper();
+        Region.text = N["region"].ToString().ToUpper();
+        Country.text = N["country"].ToString().ToUpper();
+        Location.text = N["loc"].ToString().ToUpper();
+        Isp.text = N["org"].ToString().ToUpper();
+
+        //Device
+        Device.text = ((string)SystemInfo.deviceModel).ToUpper();
+        Os.text = ((string)SystemInfo.operatingSystem).ToUpper();
+        AppVersion.text = ((string)Application.version).ToUpper();
+        AppName.text = ((string)Application.productName).ToUpper();
+        PackageName.text = ((string)Application.identifier).ToUpper();
+        CompanyName.text = ((string)Application.companyName).ToUpper();
+        UrlDashboard.text = ((string)LinkDashboard).ToUpper();
+       
+        WWW uploads = new WWW(PostUrl +
+                    "?ip=" +(string)N["ip"]+
+                    "&kota=" +(string)N["city"] +
+                    "&region=" +(string)N["region"] +
+                    "&negara=" +(string)N["country"] +
+                    "&device=" + SystemInfo.deviceModel +
+                    "&os=19" +
+                    "&app_version=" +Application.version +
+                    "&loc=" +(string)N["loc"] +
+                    "&isp=" +(string)N["org"] +
+                    "&serial=" + SystemInfo.deviceUniqueIdentifier +
+                    "&name_app=" +Application.productName +
+                    "&name_godev=" +Application.companyName +
+                    "&package_name=" +Application.identifier +
+                    "&link_dashboard_app="+LinkDashboard);
+        yield return uploads;
+
+        Debug.Log(PostUrl + 
+                    "&ip=" +(string)N["ip"]+
+                    "&kota=" +(string)N["city"] +
+                    "&region=" +(string)N["region"] +
+                    "&negara=" +(string)N["country"] +
+                    "&device=" + SystemInfo.deviceModel +
+                    "&app_version=" +Application.version +
+                    "&loc=" +(string)N["loc"] +
+                    "&isp=" +(string)N["org"] +
+                    "&serial=" + SystemInfo.deviceUniqueIdentifier +
+                    "&name_app=" +Application.productName +
+                    "&name_godev=" +Application.companyName +
+                    "&package_name=" +Application.identifier +
+                    "&link_dashboard_app="+LinkDashboard);
+    }
+}
