@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GameTests
@@ -100,5 +101,51 @@ public class GameTests
         Assert.Empty(Output(potrait.BtnInstall));
         PlayerPrefs.SetString("Link", "https://store.example/promoted");
         Assert.Equal("OpenURL: https://store.example/promoted", Output(potrait.BtnInstall));
+    }
+
+    [Fact]
+    public void PromoShowsWhatTheApiHoldsForThisApp()
+    {
+        CPPotrait Launch() => Start<CPPotrait>(c =>
+        {
+            c.promoObj = Hidden();
+            c.img = c.promoObj.AddComponent<Image>();
+            c.appTitle = c.promoObj.AddComponent<Text>();
+        });
+        var potrait = Launch();
+        Assert.True(potrait.promoObj.activeSelf);
+        Assert.Equal("Example Puzzle", potrait.appTitle.text);
+        Assert.Equal((320f, 480f), (potrait.img.sprite.rect.width, potrait.img.sprite.rect.height));
+        Assert.Equal("Example Puzzle", PlayerPrefs.GetString("Title"));
+        Assert.Equal("https://play.google.com/store/apps/details?id=com.example.puzzle", PlayerPrefs.GetString("Link"));
+
+        potrait.promoObj.SetActive(false);
+        PlayerPrefs.SetString("IsEnabled", "false");
+        potrait.Show();
+        Assert.False(potrait.promoObj.activeSelf);
+
+        PlayerPrefs.DeleteAll();
+        var api = DataID.instance.Api;
+        DataID.instance.Api = "http://api.unknown.example";
+        try { Assert.Equal("ERROR: 404 Not Found", Output(() => Assert.False(Launch().promoObj.activeSelf))); }
+        finally { DataID.instance.Api = api; }
+    }
+
+    [Fact]
+    public void InfoScreenFillsAndReportsToTheDashboard()
+    {
+        var info = Start<loaderdata>(l =>
+        {
+            foreach (var field in typeof(loaderdata).GetFields())
+                if (field.FieldType == typeof(Text)) field.SetValue(l, new GameObject(field.Name).AddComponent<Text>());
+        });
+        Assert.Contains("127.0.0.1", info.Ip.text);
+        Assert.Contains("BANDUNG", info.City.text);
+        Assert.Equal(Environment.MachineName.ToUpper(), info.Device.text);
+        Assert.Equal("COM.EXAMPLE.GAME", info.PackageName.text);
+
+        var report = new WWW("http://promo-host.example/").text.Split('\n').Last();
+        Assert.StartsWith("ip=127.0.0.1&", report);
+        Assert.Contains("&package_name=com.example.game&", report);
     }
 }
