@@ -148,4 +148,18 @@ public class GameTests
         Assert.StartsWith("ip=127.0.0.1&", report);
         Assert.Contains("&package_name=com.example.game&", report);
     }
+
+    [Fact]
+    public void AdsAreAskedOfTheAppsActivity()
+    {
+        var activity = com.example.game.UnityPlayerActivity.currentActivity;
+        var interstitials = activity.interstitials;
+        Start<ShowIntHome>(_ => { });
+        Assert.Equal(interstitials + 1, activity.interstitials);
+
+        Iklan.BannerShow();
+        Assert.True(activity.bannerShown);
+        Iklan.BannerHide();
+        Assert.False(activity.bannerShown);
+    }
 }
