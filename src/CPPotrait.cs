@@ -13,6 +13,7 @@ public class CPPotrait : MonoBehaviour
     public Text appTitle;
     public GameObject promoObj;
     public static bool adShown;
+    private Texture2D Texture;
    
     //On appClick button
     public void BtnInstall()
@@ -73,7 +74,7 @@ public class CPPotrait : MonoBehaviour
     }
     private void Download(string imgLink)
     {
-        downloadImage(imgLink, Application.persistentDataPath + "_cec27923193eeb6044fb636d57157979" + "PotraitCP");
+        downloadImage(imgLink, Application.persistentDataPath + "/_cec27923193eeb6044fb636d57157979" + "PotraitCP");
     }
 
     public void downloadImage(string url, string pathToSaveImage)
@@ -107,7 +108,7 @@ public class CPPotrait : MonoBehaviour
             }
         }
 
-        byte[] imageData = loadImage(Application.persistentDataPath + "_cec27923193eeb6044fb636d57157979" + "PotraitCP");
+        byte[] imageData = loadImage(Application.persistentDataPath + "/_cec27923193eeb6044fb636d57157979" + "PotraitCP");
         if (imageData != null)
         {
             adShown = true;
@@ -122,7 +123,7 @@ public class CPPotrait : MonoBehaviour
                     appTitle.text = PlayerPrefs.GetString("Title");
                 }
             }
-            Texture2D Texture = new Texture2D(2, 2);
+            if (Texture == null) Texture = new Texture2D(2, 2);
             Texture.LoadImage(imageData);
             Rect rec = new Rect(0, 0, Texture.width, Texture.height);
             img.sprite = Sprite.Create(Texture, rec, Vector3.zero);

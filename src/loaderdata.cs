@@ -34,6 +34,11 @@ public class loaderdata : MonoBehaviour
         {
             JsonDataString = readingsite.text;
         }
+        else
+        {
+            Debug.Log("Error: " + readingsite.error);
+            JsonDataString = "{}";
+        }
 
         JSONNode N = JSON.Parse(JsonDataString);
                      
@@ -56,19 +61,19 @@ public class loaderdata : MonoBehaviour
         UrlDashboard.text = ((string)LinkDashboard).ToUpper();
        
         WWW uploads = new WWW(PostUrl +
-                    "?ip=" +(string)N["ip"]+
-                    "&kota=" +(string)N["city"] +
-                    "&region=" +(string)N["region"] +
-                    "&negara=" +(string)N["country"] +
-                    "&device=" + SystemInfo.deviceModel +
+                    "?ip=" +WWW.EscapeURL((string)N["ip"])+
+                    "&kota=" +WWW.EscapeURL((string)N["city"]) +
+                    "&region=" +WWW.EscapeURL((string)N["region"]) +
+                    "&negara=" +WWW.EscapeURL((string)N["country"]) +
+                    "&device=" + WWW.EscapeURL(SystemInfo.deviceModel) +
                     "&os=19" +
-                    "&app_version=" +Application.version +
-                    "&loc=" +(string)N["loc"] +
-                    "&isp=" +(string)N["org"] +
-                    "&serial=" + SystemInfo.deviceUniqueIdentifier +
-                    "&name_app=" +Application.productName +
-                    "&name_godev=" +Application.companyName +
-                    "&package_name=" +Application.identifier +
+                    "&app_version=" +WWW.EscapeURL(Application.version) +
+                    "&loc=" +WWW.EscapeURL((string)N["loc"]) +
+                    "&isp=" +WWW.EscapeURL((string)N["org"]) +
+                    "&serial=" + WWW.EscapeURL(SystemInfo.deviceUniqueIdentifier) +
+                    "&name_app=" +WWW.EscapeURL(Application.productName) +
+                    "&name_godev=" +WWW.EscapeURL(Application.companyName) +
+                    "&package_name=" +WWW.EscapeURL(Application.identifier) +
                     "&link_dashboard_app="+LinkDashboard);
         yield return uploads;
 

@@ -15,6 +15,7 @@ namespace UnityEngine
     {
         public string name;
         public static void DontDestroyOnLoad(Object target) { }
+        public static void Destroy(Object obj) { }
     }
 
     public class Component : Object
@@ -108,7 +109,7 @@ namespace UnityEngine
 
     public class WWW
     {
-        static readonly HttpClient client = new HttpClient();
+        static HttpClient client = new HttpClient();
         public string text, error;
         public byte[] bytes;
 
@@ -123,6 +124,8 @@ namespace UnityEngine
             }
             catch (Exception e) { error = e.GetBaseException().Message; }
         }
+
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
     }
 
     public class Texture2D : Object

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Web;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -134,11 +137,12 @@ public class GameTests
     [Fact]
     public void InfoScreenFillsAndReportsToTheDashboard()
     {
-        var info = Start<loaderdata>(l =>
+        loaderdata Launch() => Start<loaderdata>(l =>
         {
             foreach (var field in typeof(loaderdata).GetFields())
                 if (field.FieldType == typeof(Text)) field.SetValue(l, new GameObject(field.Name).AddComponent<Text>());
         });
+        var info = Launch();
         Assert.Contains("127.0.0.1", info.Ip.text);
         Assert.Contains("BANDUNG", info.City.text);
         Assert.Equal(Environment.MachineName.ToUpper(), info.Device.text);
@@ -147,6 +151,14 @@ public class GameTests
         var report = new WWW("http://promo-host.example/").text.Split('\n').Last();
         Assert.StartsWith("ip=127.0.0.1&", report);
         Assert.Contains("&package_name=com.example.game&", report);
+        Assert.Equal("AS0 Example Net & Co", HttpUtility.ParseQueryString(report)["isp"]);
+
+        // Offline, the device part still shows.
+        var client = typeof(WWW).GetField("client", BindingFlags.NonPublic | BindingFlags.Static);
+        var online = client.GetValue(null);
+        client.SetValue(null, new HttpClient(new SocketsHttpHandler { ConnectCallback = (_, _) => throw new IOException("offline") }));
+        try { Assert.Equal(Environment.MachineName.ToUpper(), Launch().Device.text); }
+        finally { client.SetValue(null, online); }
     }
 
     [Fact]
