@@ -52,13 +52,13 @@ public class loaderdata : MonoBehaviour
         Isp.text = N["org"].ToString().ToUpper();
 
         //Device
-        Device.text = ((string)SystemInfo.deviceModel).ToUpper();
-        Os.text = ((string)SystemInfo.operatingSystem).ToUpper();
-        AppVersion.text = ((string)Application.version).ToUpper();
-        AppName.text = ((string)Application.productName).ToUpper();
-        PackageName.text = ((string)Application.identifier).ToUpper();
-        CompanyName.text = ((string)Application.companyName).ToUpper();
-        UrlDashboard.text = ((string)LinkDashboard).ToUpper();
+        Device.text = SystemInfo.deviceModel.ToUpper();
+        Os.text = SystemInfo.operatingSystem.ToUpper();
+        AppVersion.text = Application.version.ToUpper();
+        AppName.text = Application.productName.ToUpper();
+        PackageName.text = Application.identifier.ToUpper();
+        CompanyName.text = Application.companyName.ToUpper();
+        UrlDashboard.text = LinkDashboard.ToUpper();
        
         WWW uploads = new WWW(PostUrl +
                     "?ip=" +WWW.EscapeURL((string)N["ip"])+
